@@ -135,6 +135,10 @@ public class MainMenu : MonoBehaviour {
 			_intGUITexture=5;
 			_levelPage._showLevel = true;
 		}
+		if( GUI.Button(new Rect(Screen.width*400/1024,Screen.height*350/768,Screen.width*300/1024,Screen.height*45/768),"",_HighScore)  )
+		{
+			_intGUITexture=1;
+		}
 		if( GUI.Button(new Rect(Screen.width*400/1024,Screen.height*410/768,Screen.width*300/1024,Screen.height*45/768)," ",_howToPlay)  )
 		{
 			_intGUITexture=2;
