@@ -12,11 +12,6 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 		}
-
-		public override string ToString()
-		{
-			return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")";
-		}
 	}
 
 	public struct Vector3
@@ -67,19 +62,12 @@ namespace UnityEngine
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
 
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-
-		public override string ToString()
-		{
-			return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")";
-		}
 	}
 
 	// Holds the rotation as the Euler angles it was made from; only y turns are used.
 	public struct Quaternion
 	{
 		internal Vector3 euler;
-
-		public static Quaternion identity { get { return new Quaternion(); } }
 	}
 
 	public struct Color

@@ -47,7 +47,7 @@ namespace UnityEngine
 			PlayerLoop.destroyQueue.Add(obj);
 		}
 
-		public static Object Instantiate(Object original)
+		static Object Copy(Object original)
 		{
 			GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
 			GameObject copy = source.Clone(null);
@@ -58,7 +58,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Instantiate(original);
+			Object copy = Copy(original);
 			Transform t = copy is Component ? ((Component)copy).transform : ((GameObject)copy).transform;
 			t.position = position;
 			t.rotation = rotation;

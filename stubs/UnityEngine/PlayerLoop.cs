@@ -174,7 +174,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return 1f / 60f; } }
-		public static int frameCount;
+		internal static int frameCount;
 		public static float time { get { return frameCount / 60f; } }
 		// The player's own clock: game time.
 		public static float realtimeSinceStartup { get { return time; } }
