@@ -78,10 +78,10 @@ public static class PlayeScene
 		LevelManager levelManager = gm.AddComponent<LevelManager>();
 		AnimateObject animate = gm.AddComponent<AnimateObject>();
 		MoveController move = gm.AddComponent<MoveController>();
+		GameManager game = gm.AddComponent<GameManager>();
 		CheckPlayerAtTarget check = gm.AddComponent<CheckPlayerAtTarget>();
 		SoundManager sound = gm.AddComponent<SoundManager>();
 		ScoreManager score = gm.AddComponent<ScoreManager>();
-		GameManager game = gm.AddComponent<GameManager>();
 
 		// Walls at local x = ±6 and z = ±5.5: at 900 by 675 without ads, cells 1.3 wide and 1.2 deep.
 		GameObject ground = new GameObject("Ground");

@@ -223,6 +223,8 @@ public class GameTests : IDisposable
 		Assert.True(GameObject.Find("Ground").audio.isPlaying);
 		Click(535, 355);
 		Assert.Contains("text LevelNo \"2\"", Screen);
+		Assert.Contains("text ScoreNo \"50\"", Screen);
+		Assert.Single(m_log.ToString().Split('\n'), l => l.Contains("JarClass.showAd("));
 		Assert.StartsWith("00000000IIIA|0JJJJJJJJJJJ", Board);
 	}
 
@@ -424,6 +426,9 @@ public class GameTests : IDisposable
 		Do("wait 1");
 		Assert.Equal(2, PlayerPrefs.GetInt("LevelNumber"));
 		Click(365, 348);
+		Click(450, 325);
+		Assert.Contains("label \" Highest Score is 50\"", Screen);
+		Click(800, 60);
 		Play(2);
 		Assert.Equal(2, Game<GameManager>()._iRuningLevel);
 	}
@@ -460,5 +465,8 @@ public class GameTests : IDisposable
 		Assert.Null(GameObject.Find("StartSceneObject").audio.clip);
 		Play(1);
 		Assert.True(GameObject.Find("Boundry").audio.mute);
+		Click(300, 20);
+		Assert.False(GameObject.Find("Boundry").audio.mute);
+		Assert.Equal(0, PlayerPrefs.GetInt("Sound"));
 	}
 }

@@ -137,6 +137,7 @@ public class MainMenu : MonoBehaviour {
 		}
 		if( GUI.Button(new Rect(Screen.width*400/1024,Screen.height*350/768,Screen.width*300/1024,Screen.height*45/768),"",_HighScore)  )
 		{
+			maxClearedLevel = _levelPage._gameManager.GetLevelCleared();
 			_intGUITexture=1;
 		}
 		if( GUI.Button(new Rect(Screen.width*400/1024,Screen.height*410/768,Screen.width*300/1024,Screen.height*45/768)," ",_howToPlay)  )

@@ -137,6 +137,7 @@ public class SoundManager : MonoBehaviour {
         // Muting persists across sessions through the same key that SceneManager reads.
         PlayerPrefs.SetInt("Sound",1); 
         _sound.normal.background = m_soundInactive;
+        _isSound = false;
 	
     }
 
@@ -147,6 +148,7 @@ public class SoundManager : MonoBehaviour {
         GameObject.Find("Ground").audio.mute = false;
         PlayerPrefs.SetInt("Sound",0); 
         _sound.normal.background = m_soundActive;
+        _isSound = true;
 	}
 
     void ResetMovementSound() 
