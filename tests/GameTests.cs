@@ -119,6 +119,12 @@ public class GameTests : IDisposable
 		Assert.DoesNotContain("onExit", m_log.ToString());
 		Do("key Escape");
 		Assert.Contains("JarClass.onExit(com.unity3d.player.UnityPlayer.currentActivity)", m_log.ToString());
+		// On a screen wider than 4:3 the score label still scales x by width and y by height.
+		UnityEngine.Screen.width = 1800;
+		PlayerLoop.LoadLevel("PlayeScene");
+		Host.Step(false, 1);
+		Click(900, 325);
+		Assert.Contains("label \" Highest Score is 100\" (600,400 400x40)", Screen);
 	}
 
 	[Fact]

@@ -289,10 +289,10 @@ public class AnimateObject : MonoBehaviour {
 				_endParticle.transform.position +=new Vector3(-0.2f, 0,0f);
 		}
 		
-		// y of exactly 0 falls outside this band and gets no shift.
-		if(_pr_selectedObject.transform.eulerAngles.y>0)
+		// This band wraps through 0, from 350 to 10.
+		if(_pr_selectedObject.transform.eulerAngles.y>=0)
 		{
-			if(_pr_selectedObject.transform.eulerAngles.y<10)
+			if(_pr_selectedObject.transform.eulerAngles.y<10 || _pr_selectedObject.transform.eulerAngles.y>350)
 				_endParticle.transform.position +=new Vector3(0, 0,-0.2f);
 		}
 		

@@ -20,10 +20,9 @@ public class GameManager : MonoBehaviour {
 		mi_score = 0;
 
 		Application.targetFrameRate=60;
-		// Integer division: widths under 937 pixels give zero and shrink the fonts to nothing;
-		// 1874 doubles them.
-		_levelNo.fontSize *=Screen.width/937;
-		_scoreNo.fontSize *=Screen.width/937;
+		// Fonts scale with the screen width, 937 pixels keeping their size.
+		_levelNo.fontSize =_levelNo.fontSize*Screen.width/937;
+		_scoreNo.fontSize =_scoreNo.fontSize*Screen.width/937;
 
 		_levelNo.material.color = Color.green;
 		_scoreNo.material.color = Color.green;

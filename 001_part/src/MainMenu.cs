@@ -103,7 +103,7 @@ public class MainMenu : MonoBehaviour {
 			}
 			// The score is 50 per level before the highest cleared one. For example, 5 levels
 			// cleared shows 200.
-			GUI.Label(new Rect(300*_hFact , 400*_wFact,200*_wFact,40*_hFact)," Highest Score is " + (maxClearedLevel-1) * 50 ,_guiHighScore);
+			GUI.Label(new Rect(300*_wFact , 400*_hFact,200*_wFact,40*_hFact)," Highest Score is " + (maxClearedLevel-1) * 50 ,_guiHighScore);
 			break;
 		case 2:
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),_instructionTexture, ScaleMode.StretchToFill, true, 1.0F);

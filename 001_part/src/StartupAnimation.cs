@@ -78,7 +78,7 @@ public class StartupAnimation : MonoBehaviour {
 	void EndStartupAnimation()
 	{
 		// Final local scale is fixed at 1.3 by 1.2 whatever the level target was.
-		transform.localScale = new Vector3(1.3f,transform.lossyScale.y,1.2f);
+		transform.localScale = new Vector3(1.3f,transform.localScale.y,1.2f);
 		GameObject.Destroy(mLightBack);
 		GameObject.Destroy(transform.gameObject.GetComponent<StartupAnimation>());
 	}
