@@ -290,10 +290,9 @@ public class AnimateObject : MonoBehaviour {
 		}
 		
 		// This band wraps through 0, from 350 to 10.
-		if(_pr_selectedObject.transform.eulerAngles.y>=0)
+		if(_pr_selectedObject.transform.eulerAngles.y<10 || _pr_selectedObject.transform.eulerAngles.y>350)
 		{
-			if(_pr_selectedObject.transform.eulerAngles.y<10 || _pr_selectedObject.transform.eulerAngles.y>350)
-				_endParticle.transform.position +=new Vector3(0, 0,-0.2f);
+			_endParticle.transform.position +=new Vector3(0, 0,-0.2f);
 		}
 		
 		if(_pr_selectedObject.transform.eulerAngles.y>260)
